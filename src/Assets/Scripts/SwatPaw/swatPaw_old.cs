@@ -1,0 +1,72 @@
+using UnityEngine;
+
+[System.Serializable]
+public class swatPaw_old : MonoBehaviour {
+
+	public float minRotation = -45;
+	public float maxRotation = 45;
+	public float rotInc = 6;
+	public float rotDec = 3;
+	public float rotMult = 3;
+	public float currRot;
+	public int fastSwat; // 0:false 1:swat1 2:swat2
+	
+	public void Update () {
+		if(!Input.GetButton("Swat1") && !Input.GetButton("Swat2") && currRot != 0 ) {			//Paw rest
+
+			if( Mathf.Abs(0 - currRot) <= 2) { //Reset
+				transform.Rotate(Vector3.up, 0 - currRot);
+				currRot = 0;
+			}
+			else {
+				if(currRot > 0) {
+					transform.Rotate(Vector3.up, -rotDec);
+					currRot -= rotDec;
+				}
+				else if(currRot < 0) {
+					transform.Rotate(Vector3.up, rotDec);
+					currRot += rotDec;
+				}
+			}
+		}
+		else if(Input.GetButton("Swat1") && !Input.GetButton("Swat2") && fastSwat == 0) {		//L swat
+			if(currRot - rotInc >= (minRotation)) {
+				transform.Rotate(Vector3.up, -rotInc);
+				currRot -= rotInc;
+			}
+		}
+		else if(Input.GetButton("Swat2") && !Input.GetButton("Swat1") && fastSwat == 0) {		//R Swat
+			if(currRot + rotInc <= maxRotation) {
+				transform.Rotate(Vector3.up, rotInc);
+				currRot += rotInc;
+			}
+		}
+		else if(Input.GetButtonDown("Swat1") && Input.GetButton("Swat2") && fastSwat == 0) {	//R Fast Swat
+			fastSwat = 1;
+		}
+		else if(Input.GetButtonDown("Swat2") && Input.GetButton("Swat1") && fastSwat == 0) {	//L Fast Swat
+			fastSwat = 2;
+		}
+		
+		switch(fastSwat) {	
+			case 1:
+				if(currRot - rotInc*rotMult >= minRotation) {
+					transform.Rotate(Vector3.up, -(rotInc*rotMult));
+					currRot -= rotMult*rotInc;
+				}
+				else
+					fastSwat = 0;
+				break;
+			case 2:
+				if(currRot + rotInc*rotMult <= maxRotation) {
+					transform.Rotate(Vector3.up, (rotInc*rotMult));
+					currRot += rotMult*rotInc;
+				}
+				else
+					fastSwat = 0;
+				break;
+		}
+		Debug.Log("Fast?: " + fastSwat + "; Curr. Rot.: " + currRot);
+	}
+	public void Main () {}
+}
