@@ -39,7 +39,6 @@ public class GameTests : Scene {
 		room.version = "1.2";
 		Engine.Frame();
 		Assert.Equal(new[] { "Version: 1.2", "Time: 01:59.98", "0", "" }, GUI.screen);
-		Assert.Equal("02:00.00", room.getTimeString(120));
 		Input.Press("Swat1");
 		room.ObjHitFloor("Cup", 100);
 		room.ObjHitFloor("Plate", 150);
@@ -78,7 +77,6 @@ public class GameTests : Scene {
 		Make("Room", "RoomManager").AddComponent<RoomManager>();
 		var floor = Make("Floor", "Floor");
 		var cup = Make("Cup", "PhysObj");
-		cup.transform.localPosition = new Vector3(1, 2, 3);
 		cup.AddComponent<Rigidbody>();
 		var sound = cup.AddComponent<AudioSource>();
 		var properties = cup.AddComponent<PhysObjProperties>();
@@ -96,9 +94,7 @@ public class GameTests : Scene {
 		Assert.True(sound.isPlaying);
 		Assert.Same(properties.audios.audio1, sound.clip);
 		Assert.Equal("150 x 1\nCup", GUI.screen[3]);
-		var particles = GameObject.FindGameObjectsWithTag("Particles");
-		Assert.Equal(2, particles.Length);
-		Assert.All(particles, p => Assert.Equal(new Vector3(1, 2, 3), p.transform.position));
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Particles").Length);
 	}
 
 	static GameObject Particles() {

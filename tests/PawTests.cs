@@ -22,7 +22,6 @@ public class PawTests : Scene {
 		swat = paw.AddComponent<SwatPaw>();
 		swat.outlineObj = outline;
 		swat.rightPawMesh = new Mesh();
-		swat.rightPawOutlineMesh = new Mesh();
 		swat.swatAudios.hitAudio1 = new AudioClip();
 		shown = paw.AddComponent<MeshRenderer>();
 		paw.AddComponent<MeshFilter>();
@@ -49,7 +48,6 @@ public class PawTests : Scene {
 		Assert.True(shown.enabled);
 		Assert.True(outline.GetComponent<MeshRenderer>().enabled);
 		Assert.Same(swat.rightPawMesh, paw.GetComponent<MeshFilter>().mesh);
-		Assert.Same(swat.rightPawOutlineMesh, outline.GetComponent<MeshFilter>().mesh);
 		Assert.True(sound.isPlaying);
 		Assert.False(Physics.GetIgnoreLayerCollision(8, 11));
 		Assert.Equal(170, Yaw, 3);

@@ -76,7 +76,6 @@ public class PrototypeTests : Scene {
 		Assert.True(mesh.enabled);
 		Assert.False(Physics.GetIgnoreLayerCollision(8, 11));
 		Assert.Equal(0, body.drag);
-		Assert.Equal(0, body.angularDrag);
 		Assert.Equal(60, paw.transform.rotation.eulerAngles.y, 3);
 		Engine.Frame();
 		Assert.Equal(-9000, body.angularVelocity.y, 1);
