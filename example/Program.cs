@@ -117,7 +117,7 @@ public static class Program {
 		for (var frame = 0; frame == 0 || shown.enabled; frame++) {
 			if (frame == 3) Input.Release(button);
 			Engine.Frame(() => {
-				if (!touched && shown.enabled && !Physics.GetIgnoreLayerCollision(8, 11)) {
+				if (!touched && !Physics.GetIgnoreLayerCollision(8, 11)) {
 					touched = true;
 					paw.SendMessage("OnCollisionEnter", new Collision(target));
 				}
