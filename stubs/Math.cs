@@ -65,5 +65,6 @@ namespace UnityEngine {
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Max(float a, float b) => Math.Max(a, b);
+		public static float DeltaAngle(float current, float target) => ((target - current) % 360 + 540) % 360 - 180;
 	}
 }

@@ -49,12 +49,13 @@ public class GameTests : Scene {
 		Assert.Equal("0", GUI.screen[2]);
 		Run(3);
 		Assert.Equal(new[] { "500", "" }, GUI.screen.GetRange(2, 2));
+		room.ObjHitFloor("Lamp", 300);
 		room.TimeAttack.gameTimer = 0.01f;
 		Run(2);
 		Assert.True(room.gameOver);
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(Screen.lockCursor);
-		Assert.Equal(new[] { "Version: 1.2", "You Lose...", "Score: 500", "[Play Again?]" }, GUI.screen);
+		Assert.Equal(new[] { "Version: 1.2", "You Lose...", "Score: 800", "[Play Again?]" }, GUI.screen);
 		Application.loadedLevel = 1;
 		GUI.clicked = "Play Again?";
 		Engine.Frame();
@@ -151,9 +152,9 @@ public class GameTests : Scene {
 	}
 
 	[Theory]
-	[InlineData(false, 350)]
-	[InlineData(true, 10)]
-	public void MouseLookTurnsAndPitches(bool inverted, float pitch) {
+	[InlineData(false, 350, 275)]
+	[InlineData(true, 10, 85)]
+	public void MouseLookTurnsAndPitchesUpToItsLimits(bool inverted, float pitch, float limit) {
 		var look = Make("Player").AddComponent<NewMouseLook>();
 		look.inverted = inverted;
 		Input.axes["Mouse X"] = 1;
@@ -161,5 +162,8 @@ public class GameTests : Scene {
 		Engine.Frame();
 		Assert.Equal(pitch, look.transform.rotation.eulerAngles.x, 3);
 		Assert.Equal(10, look.transform.rotation.eulerAngles.y, 3);
+		Input.axes["Mouse X"] = 0;
+		Run(9);
+		Assert.Equal(limit, look.transform.rotation.eulerAngles.x, 3);
 	}
 }

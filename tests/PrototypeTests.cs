@@ -77,8 +77,11 @@ public class PrototypeTests : Scene {
 		Assert.False(Physics.GetIgnoreLayerCollision(8, 11));
 		Assert.Equal(0, body.drag);
 		Assert.Equal(60, paw.transform.rotation.eulerAngles.y, 3);
-		Engine.Frame();
+		Engine.Frame(() => paw.transform.rotation = Quaternion.Euler(0, -50, 0));
 		Assert.Equal(-9000, body.angularVelocity.y, 1);
+		Assert.True(mesh.enabled);
+		Assert.False(Physics.GetIgnoreLayerCollision(8, 11));
+		Engine.Frame();
 		Assert.Equal(1, body.drag);
 		Assert.False(mesh.enabled);
 		Assert.True(Physics.GetIgnoreLayerCollision(8, 11));

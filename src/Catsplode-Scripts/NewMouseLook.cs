@@ -20,7 +20,8 @@ public class NewMouseLook : MonoBehaviour
 	{
 		int IV = !inverted ? -1 : 1;
 		transform.Rotate(new Vector3(0, Input.GetAxis("Mouse X") * sensitivityX, 0));
-		transform.Rotate(new Vector3(IV * Input.GetAxis("Mouse Y") * sensitivityY, 0 , 0));
+		float pitch = Mathf.DeltaAngle(0, transform.localRotation.eulerAngles.x);
+		transform.Rotate(new Vector3(Mathf.Clamp(IV * Input.GetAxis("Mouse Y") * sensitivityY, minY - pitch, maxY - pitch), 0 , 0));
 		UnityEngine.Debug.Log(transform.rotation.x);
 	}
 	

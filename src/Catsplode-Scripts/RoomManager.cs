@@ -95,6 +95,7 @@ public class RoomManager : MonoBehaviour
 					Time.timeScale = 0;
 					timerDisplay = "Time: 0:00";
 					//Start game over sequence
+					score = (int)(score + (scoreMultiplier * tempScore));
 					Screen.lockCursor = false;
 					Screen.showCursor = true;
 					gameOver = true;

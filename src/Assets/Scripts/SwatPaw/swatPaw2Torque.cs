@@ -81,7 +81,7 @@ public class swatPaw2Torque : MonoBehaviour {
 		{
 			rigidbody.AddRelativeTorque(Vector3.up * -9000, ForceMode.Impulse);
 
-			if(swatting == 1) //patch to stop this from being called twice
+			if(Mathf.DeltaAngle(endAng, rigidbody.transform.localRotation.eulerAngles.y) <= 0) //patch to stop this from being called twice
 			{
 				//Setting the paw back down
 				swatting = 0;
