@@ -1,10 +1,4 @@
-// A plain stand-in of the UnityScript runtime (not the real one): the two pieces that the converted scripts call.
-namespace Boo.Lang.Runtime {
-	public static class RuntimeServices {
-		public static float UnboxSingle(object value) => System.Convert.ToSingle(value);
-	}
-}
-
+// A plain stand-in of the UnityScript runtime (not the real one): the one piece that the converted scripts call.
 namespace UnityScript.Lang {
 	public class Array : System.Collections.Generic.List<object> {
 		public int push(object value) { Add(value); return Count; }

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [RequireComponent(typeof(Rigidbody), typeof(CapsuleCollider))]
@@ -16,8 +15,8 @@ public class RigidbodyFPS : MonoBehaviour
 	
 	//Jump variables
 	private bool grounded;
-	private System.Object sprintSpeed;
-	private System.Object startSpeed;
+	private float sprintSpeed;
+	private float startSpeed;
 	private float airMove = 1;
 	private bool canJumpExtra = false;
 	private int extraJumpTime = 0;
@@ -60,11 +59,11 @@ public class RigidbodyFPS : MonoBehaviour
 		{
 			if (Input.GetButton("Sprint"))
 			{
-				speed = RuntimeServices.UnboxSingle(sprintSpeed);
+				speed = sprintSpeed;
 			}
 			else
 			{
-				speed = RuntimeServices.UnboxSingle(startSpeed);
+				speed = startSpeed;
 			}
 			
 			extraJumpTime = 0;
