@@ -22,11 +22,11 @@ public class MainMenu : MonoBehaviour
 	
 		public virtual void  OnGUI()
 	{
-		GUI.Box(new Rect((float)(Screen.width / 2 - 400), 10, 800, 400), logo, titleStyle);
+		GUI.Box(new Rect(Screen.width / 2 - 400, 10, 800, 400), logo, titleStyle);
 		
-		GUI.Label(new Rect((float)(Screen.width / 2 - 400), Screen.height / 2, 800, 150), "You are a cat. Swat stuff onto the floor. \n2 minute time limit. Get 100,000 points.", descStyle);
+		GUI.Label(new Rect(Screen.width / 2 - 400, Screen.height / 2, 800, 150), "You are a cat. Swat stuff onto the floor. \n2 minute time limit. Get 100,000 points.", descStyle);
 		
-		if (GUI.Button(new Rect((float)(Screen.width / 2 - 100), Screen.height / 2 + 150, 200, 100), "Start"))
+		if (GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 + 150, 200, 100), "Start"))
 		{
 			Screen.lockCursor = true;
 			Application.LoadLevel(1);

@@ -142,29 +142,29 @@ public class RoomManager : MonoBehaviour
 		
 		if (!gameOver)
 		{
-			GUI.Label(new Rect((float)(Screen.width / 2 - 250), 32, 500, 60), timerDisplay, timerStyle);
+			GUI.Label(new Rect(Screen.width / 2 - 250, 32, 500, 60), timerDisplay, timerStyle);
 			
-			GUI.Label(new Rect((float)(Screen.width / 2 - 200), 96, 400, 50), score.ToString("n0"), objHitStyle);
+			GUI.Label(new Rect(Screen.width / 2 - 200, 96, 400, 50), score.ToString("n0"), objHitStyle);
 			
-			GUI.Label(new Rect((float)(Screen.width / 2 - 400), Screen.height - 100, 800, 100), tickerDisplay, tickerStyle);
+			GUI.Label(new Rect(Screen.width / 2 - 400, Screen.height - 100, 800, 100), tickerDisplay, tickerStyle);
 		}
 		else
 		{
 			if (score >= TimeAttack.targetScore)
 			{
-				GUI.Label(new Rect((float)(Screen.width / 2 - 250), (float)(Screen.height / 2 - Screen.height / 4), 500, 60), "You Win!", timerStyle);
+				GUI.Label(new Rect(Screen.width / 2 - 250, Screen.height / 2 - Screen.height / 4, 500, 60), "You Win!", timerStyle);
 			}
 			else
 			{
-				GUI.Label(new Rect((float)(Screen.width / 2 - 250), (float)(Screen.height / 2 - Screen.height / 4), 500, 60), "You Lose...", timerStyle);
+				GUI.Label(new Rect(Screen.width / 2 - 250, Screen.height / 2 - Screen.height / 4, 500, 60), "You Lose...", timerStyle);
 			}
 				
 			
-			GUI.Label(new Rect((float)(Screen.width / 2 - 400), Screen.height / 2, 800, 60), "Score: " + score.ToString("n0"), timerStyle);
+			GUI.Label(new Rect(Screen.width / 2 - 400, Screen.height / 2, 800, 60), "Score: " + score.ToString("n0"), timerStyle);
 			
 			
 			
-			if (GUI.Button(new Rect((float)(Screen.width / 2 - 150), (float)(Screen.height / 2 + Screen.height / 4), 300, 100), "Play Again?"))
+			if (GUI.Button(new Rect(Screen.width / 2 - 150, Screen.height / 2 + Screen.height / 4, 300, 100), "Play Again?"))
 			{
 				Application.LoadLevel(0);
 			}
