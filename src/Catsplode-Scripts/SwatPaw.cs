@@ -106,12 +106,12 @@ public class SwatPaw : MonoBehaviour
 			//Input Checks
 			if (Input.GetButtonDown("Swat1"))
 			{
-				Quaternion QRL = thisRigidbody.transform.localRotation;
-				QRL.eulerAngles = new Vector3(0, endAng, 0);
-				thisRigidbody.transform.localRotation = QRL;
-				Vector3 PRL = thisRigidbody.transform.localPosition;
-				PRL.x = leftPosX;
-				thisRigidbody.transform.localPosition = PRL;
+				Quaternion localRot = thisRigidbody.transform.localRotation;
+				localRot.eulerAngles = new Vector3(0, endAng, 0);
+				thisRigidbody.transform.localRotation = localRot;
+				Vector3 localPos = thisRigidbody.transform.localPosition;
+				localPos.x = leftPosX;
+				thisRigidbody.transform.localPosition = localPos;
 				thisMeshFilter.mesh = leftPawMesh;
 				outlineMeshFilter.mesh = leftPawOutlineMesh;
 				pokeRot = 90;
@@ -122,12 +122,12 @@ public class SwatPaw : MonoBehaviour
 			}
 			else if (Input.GetButtonDown("Swat2"))
 			{
-				Quaternion QRL = thisRigidbody.transform.localRotation;
-				QRL.eulerAngles = new Vector3(0, startAng, 0);
-				thisRigidbody.transform.localRotation = QRL;
-				Vector3 PRL = thisRigidbody.transform.localPosition;
-				PRL.x = rightPosX;
-				thisRigidbody.transform.localPosition = PRL;
+				Quaternion localRot = thisRigidbody.transform.localRotation;
+				localRot.eulerAngles = new Vector3(0, startAng, 0);
+				thisRigidbody.transform.localRotation = localRot;
+				Vector3 localPos = thisRigidbody.transform.localPosition;
+				localPos.x = rightPosX;
+				thisRigidbody.transform.localPosition = localPos;
 				thisMeshFilter.mesh = rightPawMesh;
 				outlineMeshFilter.mesh = rightPawOutlineMesh;
 				pokeRot = 270;
@@ -138,12 +138,12 @@ public class SwatPaw : MonoBehaviour
 			}
 			else if (Input.GetButtonDown("Swat3"))
 			{
-				Quaternion QRL = thisRigidbody.transform.localRotation;
-				QRL.eulerAngles = new Vector3(pokeRot, defaultAng, 0);
-				thisRigidbody.transform.localRotation = QRL;
-				Vector3 PRL = thisRigidbody.transform.localPosition;
-				PRL.z = startPosZ;
-				thisRigidbody.transform.localPosition = PRL;
+				Quaternion localRot = thisRigidbody.transform.localRotation;
+				localRot.eulerAngles = new Vector3(pokeRot, defaultAng, 0);
+				thisRigidbody.transform.localRotation = localRot;
+				Vector3 localPos = thisRigidbody.transform.localPosition;
+				localPos.z = startPosZ;
+				thisRigidbody.transform.localPosition = localPos;
 				swatting = 3;
 				togglePaw(true);
 				swatSound.clip = swatAudioList[UnityEngine.Random.Range(0,2)];
@@ -164,9 +164,9 @@ public class SwatPaw : MonoBehaviour
 					}
 					else
 					{
-						Quaternion QRL = thisRigidbody.transform.localRotation;
-						QRL.eulerAngles = new Vector3(0, defaultAng, 0);
-						thisRigidbody.transform.localRotation = QRL;
+						Quaternion localRot = thisRigidbody.transform.localRotation;
+						localRot.eulerAngles = new Vector3(0, defaultAng, 0);
+						thisRigidbody.transform.localRotation = localRot;
 						swatting = 0;
 						togglePaw(false);
 					}
@@ -178,9 +178,9 @@ public class SwatPaw : MonoBehaviour
 					}
 					else
 					{
-						Quaternion QRL = thisRigidbody.transform.localRotation;
-						QRL.eulerAngles = new Vector3(0, defaultAng, 0);
-						thisRigidbody.transform.localRotation = QRL;
+						Quaternion localRot = thisRigidbody.transform.localRotation;
+						localRot.eulerAngles = new Vector3(0, defaultAng, 0);
+						thisRigidbody.transform.localRotation = localRot;
 						swatting = 0;
 						togglePaw(false);
 					}
@@ -193,14 +193,14 @@ public class SwatPaw : MonoBehaviour
 					}
 					else
 					{
-						Vector3 PRL = thisRigidbody.transform.localPosition;
-						PRL.z = defaultPos.z;
-						thisRigidbody.transform.localPosition = PRL;
+						Vector3 localPos = thisRigidbody.transform.localPosition;
+						localPos.z = defaultPos.z;
+						thisRigidbody.transform.localPosition = localPos;
 						if (!Input.GetButton("Swat3"))
 						{
-							Quaternion QRL = thisRigidbody.transform.localRotation;
-							QRL.eulerAngles = new Vector3(0, defaultAng, 0);
-							thisRigidbody.transform.localRotation = QRL;
+							Quaternion localRot = thisRigidbody.transform.localRotation;
+							localRot.eulerAngles = new Vector3(0, defaultAng, 0);
+							thisRigidbody.transform.localRotation = localRot;
 							swatting = 0;
 							togglePaw(false);
 						}
@@ -222,8 +222,7 @@ public class SwatPaw : MonoBehaviour
 	
 		public virtual void OnCollisionEnter(Collision collision)
 	{
-		float objMod = (collision.rigidbody.mass);
-		float swatPower = 6.316f + 3.684f * objMod;
+		float swatPower = 6.316f + 3.684f * collision.rigidbody.mass;
 
 
 		if (canPlaySwatSound)
