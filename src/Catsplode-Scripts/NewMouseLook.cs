@@ -17,10 +17,10 @@ public class NewMouseLook : MonoBehaviour
 	//On each update, apply mouse movement to the y and x rotation
 	public virtual void Update()
 	{
-		int IV = !inverted ? -1 : 1;
+		int yDirection = !inverted ? -1 : 1;
 		transform.Rotate(new Vector3(0, Input.GetAxis("Mouse X") * sensitivityX, 0));
 		float pitch = Mathf.DeltaAngle(0, transform.localRotation.eulerAngles.x);
-		transform.Rotate(new Vector3(Mathf.Clamp(IV * Input.GetAxis("Mouse Y") * sensitivityY, minY - pitch, maxY - pitch), 0 , 0));
+		transform.Rotate(new Vector3(Mathf.Clamp(yDirection * Input.GetAxis("Mouse Y") * sensitivityY, minY - pitch, maxY - pitch), 0 , 0));
 		UnityEngine.Debug.Log(transform.rotation.x);
 	}
 	
